@@ -33,6 +33,7 @@ namespace Editor.Models
         Text,
         VisualBasic,
         XAML,
-        XML
+        XML,
+        MastercamVBScript
     }
 }
