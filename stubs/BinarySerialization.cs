@@ -104,7 +104,6 @@ namespace MastercamExtensions.ImportExport.Serialization.Binary
             {
                 writer.Write(value);
             }
-
         }
 
         public void AddBoolean(bool value)
