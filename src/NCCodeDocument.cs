@@ -8,7 +8,7 @@ namespace Editor.Models
     /// </summary>
     public class NCCodeDocument : CodeDocument
     {
-        private String ncconfiguration = null;
+        private String ncConfiguration = null;
 
         public NCCodeDocument()
             : base(LanguageKey.NC)
@@ -19,20 +19,20 @@ namespace Editor.Models
             : base(codeDocument)
         {
             // A null argument has already thrown ArgumentNullException in the base constructor.
-            this.ncconfiguration = codeDocument.ncconfiguration;
+            this.ncConfiguration = codeDocument.ncConfiguration;
         }
 
 
         public string NCConfiguration
         {
-            get { return this.ncconfiguration; }
+            get { return this.ncConfiguration; }
             set
             {
                 // This bypasses SetProperty, so a change notifies but never marks the document
                 // modified.
-                if (this.ncconfiguration != value)
+                if (this.ncConfiguration != value)
                 {
-                    this.ncconfiguration = value;
+                    this.ncConfiguration = value;
                     this.RaisePropertyChanged(nameof(this.NCConfiguration));
                 }
             }
